@@ -1,0 +1,218 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Builds shop cells under this transform and totals the per-second and per-tap rates from the
+/// player's owned counts.
+/// </summary>
+public class CellGenerator : MonoBehaviour
+{
+
+    public Player player1;
+    public GameObject cellPrefab;
+    CellManager cellProperties;
+
+    // Use this for initialization
+    void Start()
+    {
+        // This is the prefab's own component, so creatCellwith writes into the prefab. Each new
+        // cell is cloned with those values at Instantiate.
+        cellProperties = cellPrefab.GetComponent<CellManager>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void creatCellwith(Objects item, int amountOwned)
+    {
+        // Labels are set on the prefab before Instantiate so the clone starts with them. The
+        // amount starts as "0" until CellManager.Start replaces it with the owned count.
+        cellProperties.objectContainer = item;
+        cellProperties.objectNameLabel.text = item.objectName;
+        cellProperties.objectPriceLabel.text = formatingLabelText(item.getCostAt(amountOwned));
+        cellProperties.objectAmountLabel.text = "0";
+        cellProperties.objectImage.sprite = item.objectIcon;
+
+        
+
+        cellProperties.objectRateLabel.text = formatingLabelText(item.aRate) + "/Sec";
+        cellProperties.objectTapRateLabel.text = formatingLabelText(item.aTapRate) + "/Tap";
+
+        // Equal funds count as affordable. This colour applies only at creation, and CellManager
+        // rechecks it about once a second afterwards.
+        if (player1.bitcoins >= item.getCostAt(amountOwned))
+        {
+            cellProperties.buttonbackground.color = cellProperties.activeButtonColor;
+        }
+        else
+        {
+            cellProperties.buttonbackground.color = cellProperties.disableButtonColor;
+        }
+
+        Object.Instantiate(cellPrefab, transform);
+
+    }
+
+    /// <summary>
+    /// Both totals add owned count times aRate, and aTapRate is not used, so the tap rate always
+    /// equals the mining rate. For example, 3 Email at aRate 2 plus 1 VPN Server at aRate 10 gives
+    /// 16 for both. Names must match exactly, and an unknown name adds nothing.
+    /// </summary>
+    public void calcualteMiningRate(Objects[] items)
+    {
+
+        float totalMiningRate = 0;
+        float totalTappingRate = 0;
+
+        foreach (Objects item in items)
+        {
+            string obName = item.objectName;
+            float itemRate = item.aRate;
+
+            if (obName == "AI Virus")
+            {
+                totalMiningRate = player1.aiVirusAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.aiVirusAttack * itemRate + totalTappingRate;
+                print(totalMiningRate);
+                print("tap rate " + totalTappingRate);
+            }
+            if (obName == "Bluetooth Attack")
+            {
+                totalMiningRate = player1.blootoothAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.blootoothAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Bug Attack")
+            {
+                totalMiningRate = player1.bugAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.bugAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Cloud Exploit")
+            {
+                totalMiningRate = player1.cloudAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.cloudAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Email")
+            {
+                totalMiningRate = player1.emailAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.emailAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Fingerprint")
+            {
+                totalMiningRate = player1.fingerprintAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.fingerprintAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Infect Server")
+            {
+                totalMiningRate = player1.infectServerAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.infectServerAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "OS Binary")
+            {
+                totalMiningRate = player1.osBinaryAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.osBinaryAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Remote SSH")
+            {
+                totalMiningRate = player1.rmoteAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.rmoteAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Router Attack")
+            {
+                totalMiningRate = player1.routerAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.routerAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Scan Antivirus")
+            {
+                totalMiningRate = player1.scanAntiviruisAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.scanAntiviruisAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "SD Exploit")
+            {
+                totalMiningRate = player1.sdExploitAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.sdExploitAttack * itemRate + totalTappingRate;
+            }
+            if (obName == "Unzip Payload")
+            {
+                totalMiningRate = player1.unzipPayload * itemRate + totalMiningRate;
+                totalTappingRate = player1.unzipPayload * itemRate + totalTappingRate;
+            }
+            if (obName == "VPN Server")
+            {
+                totalMiningRate = player1.vpnServer * itemRate + totalMiningRate;
+                totalTappingRate = player1.vpnServer * itemRate + totalTappingRate;
+            }
+            if (obName == "WIFI Attack")
+            {
+                totalMiningRate = player1.wifiAttack * itemRate + totalMiningRate;
+                totalTappingRate = player1.wifiAttack * itemRate + totalTappingRate;
+            }
+
+        }
+        player1.updateTapRate(totalTappingRate);
+        player1.updateMiningRate(totalMiningRate);
+
+    }
+
+
+    //**************************************************************************************************************
+
+    string formatingLabelText(float number)
+    {
+
+        // Divides by powers of 1000 and prints three decimals with a unit one step above the
+        // divisor. For example, 2,500,000 gives 2.500MB and 1,234 gives 1.234KB. Values under
+        // 1000, including zero and negatives, print with "B".
+        float factor = 1000;
+
+
+        float thisLetter = (number) / Mathf.Pow(factor, 1);
+        float KBetter = (number) / Mathf.Pow(factor, 2);
+        float MBetter = (number) / Mathf.Pow(factor, 3);
+        float GBetter = (number) / Mathf.Pow(factor, 4);
+        float TBetter = (number) / Mathf.Pow(factor, 5);
+        float PBetter = (number) / Mathf.Pow(factor, 6);
+
+
+        // Checked from the largest unit down so the first match is the biggest unit whose quotient
+        // reaches 1.
+        if (PBetter >= 1f)
+        {
+            return PBetter.ToString("F3") + "EB";
+        }
+        else if (TBetter >= 1f)
+        {
+            return TBetter.ToString("F3") + "PB";
+        }
+        else if (GBetter >= 1f)
+        {
+            return GBetter.ToString("F3") + "TB";
+        }
+        else if (MBetter >= 1f)
+        {
+            return MBetter.ToString("F3") + "GB";
+        }
+        else if (KBetter >= 1f)
+        {
+
+            return KBetter.ToString("F3") + "MB";
+        }
+        else if (thisLetter >= 1f)
+        {
+
+            return thisLetter.ToString("F3") + "KB";
+        }
+        else
+        {
+
+            return number.ToString("F3") + "B";
+        }
+    }
+
+    //**************************************************************************************************************
+
+}
