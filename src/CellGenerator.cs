@@ -59,9 +59,9 @@ public class CellGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// Both totals add owned count times aRate, and aTapRate is not used, so the tap rate always
-    /// equals the mining rate. For example, 3 Email at aRate 2 plus 1 VPN Server at aRate 10 gives
-    /// 16 for both. Names must match exactly, and an unknown name adds nothing.
+    /// The mining total adds owned count times aRate and the tap total owned count times aTapRate.
+    /// For example, 3 Email at aRate 2 plus 1 VPN Server at aRate 10 gives a mining rate of 16.
+    /// Names must match exactly, and an unknown name adds nothing.
     /// </summary>
     public void calcualteMiningRate(Objects[] items)
     {
@@ -77,79 +77,79 @@ public class CellGenerator : MonoBehaviour
             if (obName == "AI Virus")
             {
                 totalMiningRate = player1.aiVirusAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.aiVirusAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.aiVirusAttack * item.aTapRate + totalTappingRate;
                 print(totalMiningRate);
                 print("tap rate " + totalTappingRate);
             }
             if (obName == "Bluetooth Attack")
             {
                 totalMiningRate = player1.blootoothAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.blootoothAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.blootoothAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Bug Attack")
             {
                 totalMiningRate = player1.bugAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.bugAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.bugAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Cloud Exploit")
             {
                 totalMiningRate = player1.cloudAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.cloudAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.cloudAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Email")
             {
                 totalMiningRate = player1.emailAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.emailAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.emailAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Fingerprint")
             {
                 totalMiningRate = player1.fingerprintAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.fingerprintAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.fingerprintAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Infect Server")
             {
                 totalMiningRate = player1.infectServerAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.infectServerAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.infectServerAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "OS Binary")
             {
                 totalMiningRate = player1.osBinaryAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.osBinaryAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.osBinaryAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Remote SSH")
             {
                 totalMiningRate = player1.rmoteAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.rmoteAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.rmoteAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Router Attack")
             {
                 totalMiningRate = player1.routerAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.routerAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.routerAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Scan Antivirus")
             {
                 totalMiningRate = player1.scanAntiviruisAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.scanAntiviruisAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.scanAntiviruisAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "SD Exploit")
             {
                 totalMiningRate = player1.sdExploitAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.sdExploitAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.sdExploitAttack * item.aTapRate + totalTappingRate;
             }
             if (obName == "Unzip Payload")
             {
                 totalMiningRate = player1.unzipPayload * itemRate + totalMiningRate;
-                totalTappingRate = player1.unzipPayload * itemRate + totalTappingRate;
+                totalTappingRate = player1.unzipPayload * item.aTapRate + totalTappingRate;
             }
             if (obName == "VPN Server")
             {
                 totalMiningRate = player1.vpnServer * itemRate + totalMiningRate;
-                totalTappingRate = player1.vpnServer * itemRate + totalTappingRate;
+                totalTappingRate = player1.vpnServer * item.aTapRate + totalTappingRate;
             }
             if (obName == "WIFI Attack")
             {
                 totalMiningRate = player1.wifiAttack * itemRate + totalMiningRate;
-                totalTappingRate = player1.wifiAttack * itemRate + totalTappingRate;
+                totalTappingRate = player1.wifiAttack * item.aTapRate + totalTappingRate;
             }
 
         }

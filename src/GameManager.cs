@@ -175,17 +175,16 @@ public class GameManager : MonoBehaviour
         int secondWithDoubleMiningLeft = loadO.seconds1Left - (int)timeDifference.TotalSeconds;
         int secondWithDoubleTapLeft = loadO.seconds2Left - (int)timeDifference.TotalSeconds;
 
-        // The double-mining timer ran out while away. This branch runs whether or not the clock
-        // was active when saved.
-        if (secondWithDoubleMiningLeft <= 0)
+        // The double-mining timer ran out while away.
+        if (secondWithDoubleMiningLeft <= 0 && loadO.clock1ative)
         {
             uiManager1.seconds1 = 3600;
             uiManager1.clock1Active = false;
             // Adds the time past expiry at the normal rate. secondWithDoubleMiningLeft is zero or
-            // negative here, so this line takes coins away.
-            MainPlayer.bitcoins = MainPlayer.bitcoins + secondWithDoubleMiningLeft * MainPlayer.miningRateperSec;
+            // negative here, so it is the negative of that time.
+            MainPlayer.bitcoins = MainPlayer.bitcoins - secondWithDoubleMiningLeft * MainPlayer.miningRateperSec;
             // Adds the seconds that were still left at the double rate. For example, 100 left, 300
-            // away and a rate of 2 give -200*2 + 100*2*2 = 0.
+            // away and a rate of 2 give 200*2 + 100*2*2 = 800.
             MainPlayer.bitcoins += loadO.seconds1Left * 2 * MainPlayer.miningRateperSec;
 
         }
@@ -202,6 +201,11 @@ public class GameManager : MonoBehaviour
             uiManager1.clock1Active = true;
             MainPlayer.bitcoins += ((float)timeDifference.TotalSeconds) * 2.0f * (float)MainPlayer.miningRateperSec;
 
+        }
+        // No boost ran at the save, so the whole time away is credited at the normal rate.
+        if (!loadO.clock1ative)
+        {
+            MainPlayer.bitcoins += (float)deltaSeconds * b;
         }
         if (secondWithDoubleTapLeft > 0 && loadO.clock2active)
         {

@@ -53,8 +53,8 @@ public class Player : MonoBehaviour {
         bool doubleActive = true;
         timeGame = timeGame + Time.deltaTime;
         // Credits mining ten times a second, so each tick adds a tenth of the per-second rate.
-        // Time over 0.1 is dropped when the timer resets, so slow frames earn less.
-        if (timeGame>= 0.1f)
+        // Time over 0.1 carries over to the next tick, so long frames earn as much.
+        while (timeGame>= 0.1f)
         {
             // The double state is read from the ad timer each tick, so it ends as soon as the
             // clock stops.
@@ -72,7 +72,7 @@ public class Player : MonoBehaviour {
                         break;
                     }
             }
-            timeGame = 0.0f;
+            timeGame = timeGame - 0.1f;
             uiManager.updateBitcoinlabel(bitcoins);
         }
 

@@ -57,13 +57,13 @@ public class TerminalOutManager : MonoBehaviour {
     public char randomChar()
     {
         // Returns a letter when Random.Range gives 0 to 5, six times in ten, and a digit
-        // otherwise. The integer upper bound of Random.Range is exclusive, so 'z' and '9' never
-        // appear.
+        // otherwise. The integer upper bound of Random.Range is exclusive, so it is one past 'z'
+        // and '9'.
         if (Random.Range(0,10)<=5)
         {
-            return (char)Random.Range(97, 122);
+            return (char)Random.Range(97, 123);
         }
         else
-            return (char)Random.Range(48, 57);
+            return (char)Random.Range(48, 58);
     }
 }

@@ -157,15 +157,15 @@ public class UIManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Gives minutes and whole seconds, with seconds not zero-padded. For example, 125 gives "2:5".
+    /// Gives minutes and whole seconds, with seconds zero-padded. For example, 125 gives "2:05".
     /// </summary>
     string timerConverter(float seconds)
     {
         float seconsInMins = seconds / 60.0f;
         float minRest = Mathf.Floor(seconsInMins);
-        float secondsFinal = 60.0f * (seconsInMins - minRest);
+        float secondsFinal = seconds - 60.0f * minRest;
         float finalSeconds = Mathf.Floor(secondsFinal);
-        return minRest.ToString() + ":" + finalSeconds.ToString();
+        return minRest.ToString() + ":" + finalSeconds.ToString("00");
     }
     /// <summary>
     /// Scales the value by powers of 1000 to the largest unit that is at least 1. For example, 1500
