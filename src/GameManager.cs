@@ -52,10 +52,9 @@ public class GameManager : MonoBehaviour
     public void saveGamee()
     {
         print("saving game");
-        // The time is stored as local culture text and parsed back on load with
-        // Convert.ToDateTime, so a change of device culture between save and load can make the
-        // parse fail.
-        string date = System.DateTime.Now.ToString();
+        // The time is stored as invariant culture text and parsed back on load with the same
+        // culture, so a change of device culture between save and load does not break the parse.
+        string date = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture);
         print(System.DateTime.Now);
         SavableObject toBeSaved = new SavableObject();
         {
@@ -165,7 +164,7 @@ public class GameManager : MonoBehaviour
         this.MainPlayer.aiVirusAttack = loadO.aiVirusAttackSave;
         // Elapsed real time between the save and this load. For example, saved at 10:00:00 and
         // loaded at 10:05:00 gives 300 seconds.
-        System.TimeSpan timeDifference = loadTime.Subtract(System.Convert.ToDateTime(loadO.timeOfSave));
+        System.TimeSpan timeDifference = loadTime.Subtract(System.Convert.ToDateTime(loadO.timeOfSave, System.Globalization.CultureInfo.InvariantCulture));
         print("delta seconds " + timeDifference.TotalSeconds);
         double deltaSeconds = timeDifference.TotalSeconds;
         float b = MainPlayer.miningRateperSec;

@@ -156,7 +156,7 @@ public class JobTests : SceneTest
         game.Command("double rate");
         game.Command("key A");
         var saved = JsonUtility.FromJson<GameManager.SavableObject>(PlayerPrefs.GetString("save"));
-        saved.timeOfSave = DateTime.Now.AddSeconds(-300).ToString();
+        saved.timeOfSave = DateTime.Now.AddSeconds(-300).ToString(System.Globalization.CultureInfo.InvariantCulture);
         PlayerPrefs.SetString("save", JsonUtility.ToJson(saved));
 
         var loaded = new GameScene();

@@ -10,8 +10,8 @@ public class RuleTests : SceneTest
     {
         float Away(int secondsLeft, bool boost)
         {
-            var save = new GameManager.SavableObject { minePerSecSave = 3, seconds1Left = secondsLeft, clock1ative = boost, seconds2Left = 60, timeOfSave = DateTime.Now.ToString() };
-            game.gameManager.valueAsigner(save, Convert.ToDateTime(save.timeOfSave).AddSeconds(300));
+            var save = new GameManager.SavableObject { minePerSecSave = 3, seconds1Left = secondsLeft, clock1ative = boost, seconds2Left = 60, timeOfSave = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture) };
+            game.gameManager.valueAsigner(save, Convert.ToDateTime(save.timeOfSave, System.Globalization.CultureInfo.InvariantCulture).AddSeconds(300));
             return game.player.bitcoins;
         }
 
