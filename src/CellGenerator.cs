@@ -170,41 +170,41 @@ public class CellGenerator : MonoBehaviour
         float factor = 1000;
 
 
-        float thisLetter = (number) / Mathf.Pow(factor, 1);
-        float KBetter = (number) / Mathf.Pow(factor, 2);
-        float MBetter = (number) / Mathf.Pow(factor, 3);
-        float GBetter = (number) / Mathf.Pow(factor, 4);
-        float TBetter = (number) / Mathf.Pow(factor, 5);
-        float PBetter = (number) / Mathf.Pow(factor, 6);
+        float kilo = (number) / Mathf.Pow(factor, 1);
+        float mega = (number) / Mathf.Pow(factor, 2);
+        float giga = (number) / Mathf.Pow(factor, 3);
+        float tera = (number) / Mathf.Pow(factor, 4);
+        float peta = (number) / Mathf.Pow(factor, 5);
+        float exa = (number) / Mathf.Pow(factor, 6);
 
 
         // Checked from the largest unit down so the first match is the biggest unit whose quotient
         // reaches 1.
-        if (PBetter >= 1f)
+        if (exa >= 1f)
         {
-            return PBetter.ToString("F3") + "EB";
+            return exa.ToString("F3") + "EB";
         }
-        else if (TBetter >= 1f)
+        else if (peta >= 1f)
         {
-            return TBetter.ToString("F3") + "PB";
+            return peta.ToString("F3") + "PB";
         }
-        else if (GBetter >= 1f)
+        else if (tera >= 1f)
         {
-            return GBetter.ToString("F3") + "TB";
+            return tera.ToString("F3") + "TB";
         }
-        else if (MBetter >= 1f)
+        else if (giga >= 1f)
         {
-            return MBetter.ToString("F3") + "GB";
+            return giga.ToString("F3") + "GB";
         }
-        else if (KBetter >= 1f)
+        else if (mega >= 1f)
         {
 
-            return KBetter.ToString("F3") + "MB";
+            return mega.ToString("F3") + "MB";
         }
-        else if (thisLetter >= 1f)
+        else if (kilo >= 1f)
         {
 
-            return thisLetter.ToString("F3") + "KB";
+            return kilo.ToString("F3") + "KB";
         }
         else
         {
