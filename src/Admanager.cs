@@ -59,8 +59,7 @@ public class Admanager : MonoBehaviour {
             yield return null;
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(placementID) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementID) as ShowAdPlacementContent;
 
         // The cast gives null when the placement content is not a show-ad type, and then no ad is
         // shown.
@@ -77,8 +76,7 @@ public class Admanager : MonoBehaviour {
             yield return null;
         }
 
-        ShowAdPlacementContent ad = null;
-        ad = Monetization.GetPlacementContent(placementID) as ShowAdPlacementContent;
+        ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementID) as ShowAdPlacementContent;
 
         if (ad != null)
         {

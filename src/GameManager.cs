@@ -198,7 +198,7 @@ public class GameManager : MonoBehaviour
         {
             uiManager1.seconds1 = secondWithDoubleMiningLeft;
             uiManager1.clock1Active = true;
-            MainPlayer.bitcoins += ((float)timeDifference.TotalSeconds) * 2.0f * (float)MainPlayer.miningRateperSec;
+            MainPlayer.bitcoins += ((float)timeDifference.TotalSeconds) * 2.0f * MainPlayer.miningRateperSec;
 
         }
         // No boost ran at the save, so the whole time away is credited at the normal rate.

@@ -50,7 +50,6 @@ public class Player : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        bool doubleActive = true;
         timeGame = timeGame + Time.deltaTime;
         // Credits mining ten times a second, so each tick adds a tenth of the per-second rate.
         // Time over 0.1 carries over to the next tick, so long frames earn as much.
@@ -61,7 +60,7 @@ public class Player : MonoBehaviour {
             doubleMineActive = uiManager.clock1Active;
             switch (doubleMineActive)
             {
-                case var value when value == doubleActive:
+                case true:
                     {
                         this.bitcoins = (this.bitcoins) + (2.0f * miningRateperSec / 10.0f);
                         break;
@@ -79,11 +78,10 @@ public class Player : MonoBehaviour {
     }
     public void tapBitcoin()
     {
-        bool doubleActive = true;
         doubleTapActive = uiManager.clock2Active;
         switch (doubleTapActive)
         {
-            case var value when value == doubleActive:
+            case true:
                 {
                     this.bitcoins = this.bitcoins + 2.0f*tapRateperSec;
                     break;

@@ -46,10 +46,9 @@ public class UIManager : MonoBehaviour {
     }
     public void updateRateLabel(float rate)
     {
-        bool doubleActive = true;
         switch (clock1Active)
         {
-            case var value when value == doubleActive:
+            case true:
                 {
                     this.RatePerSecLabel.text = "Mining Rate: " + formatingLabelText(rate) + " x2";
                     break;
@@ -63,11 +62,10 @@ public class UIManager : MonoBehaviour {
     }
     public void updateTapRate(float rate)
     {
-        bool doubleActive = true;
         print("clock 2 is " + clock2Active);
         switch (clock2Active)
         {
-            case var value when value == doubleActive:
+            case true:
                 {
                     this.TapRatePerSecLabel.text = "Tap Rate: "  + formatingLabelText(rate) + " x2";
                     break;
@@ -83,8 +81,7 @@ public class UIManager : MonoBehaviour {
     }
     void generateCells(Objects[] availabelObjects)
     {
-        int arrayLenthg = availabelObjects.Length;
-        for (int i = 0; i < arrayLenthg; i++)
+        for (int i = 0; i < availabelObjects.Length; i++)
         {
             Objects current = availabelObjects[i];
             print(current.objectName);
@@ -141,10 +138,9 @@ public class UIManager : MonoBehaviour {
 
     void guiClockUpdater(string clockDisplay,bool isClock1)
     {
-        bool enableClock = true;
         switch (isClock1)
         {
-            case var value when value == enableClock:
+            case true:
                 {
                     this.clockCountDown1.text = clockDisplay;
                     break;
