@@ -63,7 +63,7 @@ public class CellGenerator : MonoBehaviour
     /// For example, 3 Email at aRate 2 plus 1 VPN Server at aRate 10 gives a mining rate of 16.
     /// Names must match exactly, and an unknown name adds nothing.
     /// </summary>
-    public void calcualteMiningRate(Objects[] items)
+    public void calculateMiningRate(Objects[] items)
     {
 
         float totalMiningRate = 0;

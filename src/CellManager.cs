@@ -20,7 +20,7 @@ public class CellManager : MonoBehaviour {
     public Image buttonbackground;
 
    public Objects objectContainer;
-    CellGenerator cGTest;
+    CellGenerator cellGenerator;
     Player player1;
     float checkAfordabilityTime = 0;
 
@@ -30,12 +30,12 @@ public class CellManager : MonoBehaviour {
 
         // Needs a CellGenerator on a parent, which holds because creatCellwith instantiates cells
         // under its own transform. The player comes from that generator.
-        cGTest = GetComponentInParent<CellGenerator>();
-        player1 = cGTest.player1;
+        cellGenerator = GetComponentInParent<CellGenerator>();
+        player1 = cellGenerator.player1;
         string objectName = objectContainer.objectName;
         // Replaces the "0" amount and the creation-time price with the player's current count for
         // this item. The name strings must match those in objectSelector, objectSelectorAddOne and
-        // CellGenerator.calcualteMiningRate.
+        // CellGenerator.calculateMiningRate.
         switch (objectName)
         {
 
@@ -269,8 +269,8 @@ public class CellManager : MonoBehaviour {
     {
         // The cost is read before the count goes up, so the player pays the price at the current
         // count. The labels then refresh from the new count, which shows the next price.
-        int amOwend = objectSelector(objectContainer);
-        float cost = objectContainer.getCostAt(amOwend);
+        int amountOwned = objectSelector(objectContainer);
+        float cost = objectContainer.getCostAt(amountOwned);
         bool afordable = player1.bitcoins >= cost;
         if (afordable)
         {
@@ -294,12 +294,12 @@ public class CellManager : MonoBehaviour {
 
     //****************************************************************************************************************************************************    
 
-    public Color afordableChecker(float bitC, float cost)
+    public Color afordableChecker(float bitcoins, float cost)
     {
 
         // Equal funds count as affordable. Every path except the affordable one returns the
         // disabled colour.
-        bool afordable = bitC >= cost;
+        bool afordable = bitcoins >= cost;
         if (afordable)
         {
 

@@ -33,10 +33,10 @@ public class CoinDynamics : MonoBehaviour {
     {
 
         float speed = 7f;
-        float pro = Random.Range(0f,1f);
+        float coinFlip = Random.Range(0f,1f);
         float phi = Random.Range(Mathf.PI*(1/4f), Mathf.PI * (1/2f));
 
-        if (pro >= (0.5f))
+        if (coinFlip >= (0.5f))
         {
 
             return new Vector2(speed * Mathf.Cos(phi), speed * Mathf.Sin(phi));

@@ -99,9 +99,9 @@ public class GameManager : MonoBehaviour
         {
             print("there is a savedgame");
             string jsonContent = PlayerPrefs.GetString("save");
-            System.DateTime t2 = System.DateTime.Now;
-            SavableObject loadedC = JsonUtility.FromJson<SavableObject>(jsonContent);
-            valueAsigner(loadedC, t2);
+            System.DateTime loadTime = System.DateTime.Now;
+            SavableObject loadedSave = JsonUtility.FromJson<SavableObject>(jsonContent);
+            valueAsigner(loadedSave, loadTime);
 
 
         }
@@ -167,7 +167,7 @@ public class GameManager : MonoBehaviour
         System.TimeSpan timeDifference = loadTime.Subtract(System.Convert.ToDateTime(loadO.timeOfSave, System.Globalization.CultureInfo.InvariantCulture));
         print("delta seconds " + timeDifference.TotalSeconds);
         double deltaSeconds = timeDifference.TotalSeconds;
-        float b = MainPlayer.miningRateperSec;
+        float miningRate = MainPlayer.miningRateperSec;
         print("bitcoins now after load " + MainPlayer.bitcoins);
         // Remaining double-rate seconds once the time away is taken off. For example, 3000 left
         // minus 300 away gives 2700, so the timer still runs.
@@ -204,7 +204,7 @@ public class GameManager : MonoBehaviour
         // No boost ran at the save, so the whole time away is credited at the normal rate.
         if (!loadO.clock1ative)
         {
-            MainPlayer.bitcoins += (float)deltaSeconds * b;
+            MainPlayer.bitcoins += (float)deltaSeconds * miningRate;
         }
         if (secondWithDoubleTapLeft > 0 && loadO.clock2active)
         {

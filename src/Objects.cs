@@ -13,8 +13,8 @@ public class Objects : ScriptableObject
     /// The cost grows by a factor of e for each copy owned. For example, a cost of 10 becomes 10,
     /// 27.18 and 73.89 for 0, 1 and 2 owned.
     /// </summary>
-    public float getCostAt(int AountOwned)
+    public float getCostAt(int amountOwned)
     {
-        return aCost * Mathf.Exp(AountOwned);
+        return aCost * Mathf.Exp(amountOwned);
     }
 }

@@ -97,9 +97,9 @@ public class Player : MonoBehaviour {
     /// The keys must match the names of the Objects assets exactly. An unknown name counts as zero
     /// owned.
     /// </summary>
-    public int getAmountOwned(string Oname)
+    public int getAmountOwned(string objectName)
     {
-        switch (Oname)
+        switch (objectName)
         {
             case "AI Virus":
                 return this.aiVirusAttack;

@@ -7,9 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class TerminalOutManager : MonoBehaviour {
     public Text terminalOuput;
-    float timer1 = 0.0f;
-    float timer2 = 0.0f;
-    string temporaryString;
+    float redrawTimer = 0.0f;
+    float hashTimer = 0.0f;
+    string terminalHistory;
     string hash;
     float percentage;
     public Player player2;
@@ -19,29 +19,29 @@ public class TerminalOutManager : MonoBehaviour {
         playerRate = player2.miningRateperSec;
         this.terminalOuput.text = "welcome sir\nCurrent Bitcoins: "  + player2.bitcoins;
         this.terminalOuput.text = terminalOuput.text + "\nCurrent rate: " + playerRate  + "\n";
-        temporaryString = terminalOuput.text;
+        terminalHistory = terminalOuput.text;
     }
 	
 	// Update is called once per frame
 	void Update () {
-        if (timer1 >= 0.1f)
+        if (redrawTimer >= 0.1f)
         {
-            timer1 = 0.0f;
+            redrawTimer = 0.0f;
             percentage = percentage + 1.0f;
             // Redraws every 0.1 seconds with a fresh random trailing character, and the percentage
             // climbs by one each time.
-            terminalOuput.text = temporaryString + hash+randomChar()+" "+percentage+"%";
+            terminalOuput.text = terminalHistory + hash+randomChar()+" "+percentage+"%";
             // Adds one character to the hash about once a second, so a hash completes in roughly
             // ten seconds.
-            if (timer2>=1
+            if (hashTimer>=1
                 )
             {
-                timer2 = 0.0f;
+                hashTimer = 0.0f;
                 hash = hash + randomChar();
                 if (hash.Length == 10)
                 {
                     playerRate = player2.miningRateperSec;
-                    temporaryString = temporaryString + hash+" 100% "+"++ " + playerRate + " b \n";
+                    terminalHistory = terminalHistory + hash+" 100% "+"++ " + playerRate + " b \n";
                     hash = "";
                     percentage = 0;
                     player2.bitcoins = player2.bitcoins +playerRate;
@@ -50,9 +50,9 @@ public class TerminalOutManager : MonoBehaviour {
             
             
         }
-        timer1 = timer1 + Time.deltaTime;
+        redrawTimer = redrawTimer + Time.deltaTime;
 
-        timer2 = timer2 + Time.deltaTime;
+        hashTimer = hashTimer + Time.deltaTime;
     }
     public char randomChar()
     {

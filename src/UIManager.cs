@@ -13,7 +13,7 @@ public class UIManager : MonoBehaviour {
     public int seconds2 = 60;
     public Text clockCountDown1;
     public Text clockCountDown2;
-    float time1 = 0;
+    float clockTimer = 0;
 
     public bool clock1Active = false;
     public bool clock2Active = false;
@@ -31,14 +31,14 @@ public class UIManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (time1>=1.0f)
+        if (clockTimer>=1.0f)
         {
-            time1 = 0;
+            clockTimer = 0;
             // Each call takes one second off each active timer, so the countdown is tied to this
             // one-second check.
             clockManagerUpdate();
         }
-        time1 = time1 + Time.deltaTime;
+        clockTimer = clockTimer + Time.deltaTime;
     }
     public void updateBitcoinlabel(float bitcoins)
     {
@@ -79,11 +79,11 @@ public class UIManager : MonoBehaviour {
         }
         
     }
-    void generateCells(Objects[] availabelObjects)
+    void generateCells(Objects[] availableObjects)
     {
-        for (int i = 0; i < availabelObjects.Length; i++)
+        for (int i = 0; i < availableObjects.Length; i++)
         {
-            Objects current = availabelObjects[i];
+            Objects current = availableObjects[i];
             print(current.objectName);
             // current.name is the asset's file name, not objectName, so the asset names must match
             // the keys in getAmountOwned.
@@ -92,7 +92,7 @@ public class UIManager : MonoBehaviour {
     }
     public void calculateMiningRate()
     {
-        cellGeneratorDelegate.calcualteMiningRate(displayObjects);
+        cellGeneratorDelegate.calculateMiningRate(displayObjects);
     }
     public void doubleTap()
     {
@@ -157,8 +157,8 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     string timerConverter(float seconds)
     {
-        float seconsInMins = seconds / 60.0f;
-        float minRest = Mathf.Floor(seconsInMins);
+        float secondsInMins = seconds / 60.0f;
+        float minRest = Mathf.Floor(secondsInMins);
         float secondsFinal = seconds - 60.0f * minRest;
         float finalSeconds = Mathf.Floor(secondsFinal);
         return minRest.ToString() + ":" + finalSeconds.ToString("00");
